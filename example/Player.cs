@@ -42,8 +42,8 @@ public class Player
             case "move":
                 if (words.Length > 2)
                     MovePointer(new Vector3(Number(words[1]), Number(words[2]), 0));
-                else if (Find(argument) != null)
-                    MovePointer(Find(argument).transform.position);
+                else if (Find(argument) is GameObject target)
+                    MovePointer(target.transform.position);
                 else
                     Console.WriteLine("no object named " + argument);
                 break;
