@@ -275,8 +275,6 @@ namespace UnityEngine
 
             foreach (Coroutine coroutine in new List<Coroutine>(coroutines))
             {
-                if (!coroutines.Contains(coroutine))
-                    continue;
                 if (!coroutine.owner.gameObject.activeInHierarchy)
                     coroutines.Remove(coroutine);
                 else if (frameCount >= coroutine.resumeFrame && Time.time >= coroutine.resumeAt)

@@ -65,8 +65,8 @@ namespace UnityEngine
             get
             {
                 foreach (GameObject obj in PlayerLoop.objects)
-                    if (obj.tag == "MainCamera" && obj.activeInHierarchy && obj.GetComponent<Camera>() != null)
-                        return obj.GetComponent<Camera>();
+                    if (obj.tag == "MainCamera" && obj.activeInHierarchy && obj.GetComponent<Camera>() is Camera camera)
+                        return camera;
                 return null;
             }
         }
