@@ -59,7 +59,7 @@ public static class DentistScene
 
         main.ToothHole = Row("ToothHole", stage, 2, 1, 8);
         main.ToothDirty = Row("ToothDirty", stage, 4, 0, 2);
-        main.ToothTrash = Row("ToothTrash", stage, 4, -1, 2);
+        main.ToothTrash = Row("ToothTrash", stage, 4, -1, 0.8f);
         main.DirtyTooth = Row("DirtyTooth", stage, 3, -2, 2);
         main.RottenTooth = Row("RottenTooth", stage, 3, -3, 2);
         foreach (GameObject hole in main.ToothHole)

@@ -64,12 +64,15 @@ public class LoadingManager : MonoBehaviour
                 if (progressLoad >= 1f)
                 {
                      StartCoroutine(ContinueGameCorountine());
+                     // Disabling stops Update, so the coroutine starts once; it runs on while disabled.
+                     enabled = false;
                 }
                 break;
             case NetworkReachability.ReachableViaLocalAreaNetwork:
                 if (progressLoad >= 1f)
                 {
                     StartCoroutine(ContinueGameCorountine());
+                    enabled = false;
                 }
                 break;
             // Any other reachability value neither continues nor shows the notice.

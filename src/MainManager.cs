@@ -140,8 +140,8 @@ public class MainManager : MonoBehaviour
         }
 
         // The score rises for each dirt patch, stain, piece of trash, new tooth and braces job. It
-        // must equal exactly 20.
-        if(ScoreGame == 20)
+        // may pass 20 when two jobs score in one frame.
+        if(ScoreGame >= 20)
         {
             StartCoroutine(CompliteGameCorountine());
             ScoreGame = -1;
@@ -268,7 +268,8 @@ public class MainManager : MonoBehaviour
                 case 0:
                     for (int i = 0; i < ToothHole.Length; i++)
                     {
-                        if (Vector2.Distance(ToothHole[i].transform.position, target.transform.GetChild(0).position) < 0.25f && ToothHole[i].activeSelf)
+                        // The drill is hidden while it works, so a drilling starts only once.
+                        if (Vector2.Distance(ToothHole[i].transform.position, target.transform.GetChild(0).position) < 0.25f && ToothHole[i].activeSelf && target.activeSelf)
                         {
                             StartCoroutine(StartHoleGameCorountine(ToothHole[i]));
                         }
@@ -388,8 +389,9 @@ public class MainManager : MonoBehaviour
                     for (int i = 0; i < RottenTooth.Length; i++)
                     {
                         // An active child 1 marks a tooth that is still rotten. It is cleared
-                        // after the pull, so a replaced tooth cannot be pulled again.
-                        if (Vector2.Distance( RottenTooth[i].transform.position, target.transform.GetChild(0).position) < 0.25f && RottenTooth[i].activeSelf && RottenTooth[i].transform.GetChild(1).gameObject.activeSelf)
+                        // after the pull, so a replaced tooth cannot be pulled again; the pliers
+                        // are hidden during the pull, so it starts only once.
+                        if (Vector2.Distance( RottenTooth[i].transform.position, target.transform.GetChild(0).position) < 0.25f && RottenTooth[i].activeSelf && RottenTooth[i].transform.GetChild(1).gameObject.activeSelf && target.activeSelf)
                         {
                             StartCoroutine(DeleteRotterCorountine(i));
                             numberRotten = i;

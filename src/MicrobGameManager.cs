@@ -44,8 +44,8 @@ public class MicrobGameManager : MonoBehaviour
     {
         if (isMoveLins)
         {
-            // Reads touch 0, so dragging assumes a touch is active.
-            Vector3 mousePoz = new Vector3(mCam.ScreenToWorldPoint(Input.GetTouch(0).position).x, mCam.ScreenToWorldPoint(Input.GetTouch(0).position).y, 0);
+            // Reads the pointer as DragLinsDown does: with a mouse, or between touches, there is no touch 0.
+            Vector3 mousePoz = new Vector3(mCam.ScreenToWorldPoint(Input.mousePosition).x, mCam.ScreenToWorldPoint(Input.mousePosition).y, 0);
             LinsTransform.position = new Vector3(mousePoz.x + CorrectX, mousePoz.y + CorrectY, LinsTransform.position.z);
         }
     }
@@ -123,6 +123,13 @@ public class MicrobGameManager : MonoBehaviour
         obj.GetComponent<Image>().raycastTarget = false;
         // Runs before AllMicrob.Remove because IndexOf needs obj to still be in the list.
         startPos.Remove(startPos[AllMicrob.IndexOf(obj)]);
+        // The germs after it move down one index, and their wander targets and flags with them.
+        for (int i = AllMicrob.IndexOf(obj); i < AllMicrob.Count - 1; i++)
+        {
+            newPos[i] = newPos[i + 1];
+            createNewPos[i] = createNewPos[i + 1];
+        }
+        createNewPos[AllMicrob.Count - 1] = false;
         AllMicrob.Remove(obj);
         // The delay lets the Destroy animation play first.
         Destroy(obj.gameObject, 0.75f);

@@ -227,6 +227,10 @@ public class Jobs : Play
         Assert.True(Shown("Stage1"));
         Assert.False(Shown("Toolbar"));
         Assert.Equal(1, Interstitials);
+        MainManager.ScoreGame = 19;
+        Do("click PlayButton", "wait 1.2", "press InventoryObj2", "move -0.8 -1", "wait 1", "release", "wait 2");
+        Assert.False(Shown("ToothTrash1"));
+        Assert.True(Shown("LevelCompliteObj"));
     }
 
     [Fact]

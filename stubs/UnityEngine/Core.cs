@@ -291,7 +291,7 @@ namespace UnityEngine
         static void CallStarted(List<MonoBehaviour> behaviours, string method)
         {
             foreach (MonoBehaviour behaviour in behaviours)
-                if (behaviour.started && behaviour.gameObject.activeInHierarchy)
+                if (behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                     behaviour.Call(method);
         }
     }

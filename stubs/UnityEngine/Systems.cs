@@ -15,11 +15,6 @@ namespace UnityEngine
 
     public enum KeyCode { None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
 
-    public struct Touch
-    {
-        public Vector2 position;
-    }
-
     /// <summary>One pointer, in screen pixels, and the keys; the host sets them between frames.</summary>
     public static class Input
     {
@@ -33,8 +28,6 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => buttonReleased;
 
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-
-        public static Touch GetTouch(int index) => new Touch { position = mousePosition };
 
         public static void SetMouseButton(bool down)
         {
