@@ -664,14 +664,14 @@ public class MainManager : MonoBehaviour
                 {
                     case 1:
                         ToolsAnimators[1].GetComponent<Animator>().Play("right (right)");
-                        StartCoroutine(ArrowCorountine(ToolsAnimators[0].gameObject, "right", ToolsAnimators[1].gameObject));
+                        StartCoroutine(ArrowCorountine(ToolsAnimators[0], "right", ToolsAnimators[1]));
                         numberToolbar = 0;
                         Arrows[1].SetActive(true);
                         Arrows[0].SetActive(false);
                         break;
                     case 2:
                         ToolsAnimators[2].GetComponent<Animator>().Play("right");
-                        StartCoroutine(ArrowCorountine(ToolsAnimators[1].gameObject, "right (left)", ToolsAnimators[2].gameObject));
+                        StartCoroutine(ArrowCorountine(ToolsAnimators[1], "right (left)", ToolsAnimators[2]));
                         numberToolbar = 1;
                         Arrows[1].SetActive(true);
                         break;

@@ -132,7 +132,7 @@ public class MicrobGameManager : MonoBehaviour
         createNewPos[AllMicrob.Count - 1] = false;
         AllMicrob.Remove(obj);
         // The delay lets the Destroy animation play first.
-        Destroy(obj.gameObject, 0.75f);
+        Destroy(obj, 0.75f);
         if (AllMicrob.Count == 0)
         {
             GameManager.gManager.StartCoroutine(GameManager.gManager.LevelCompliteMicrobCorountine());
