@@ -59,8 +59,7 @@ public class GameManager : MonoBehaviour
     public static Vector2 MousePos()
     {
         // z is forced to 0 so a dragged object stays on the 2D plane whatever the camera's depth.
-        Vector3 pos = new Vector3(gManager.mainCam.ScreenToWorldPoint(Input.mousePosition).x, gManager.mainCam.ScreenToWorldPoint(Input.mousePosition).y, 0);
-        return pos;
+        return new Vector3(gManager.mainCam.ScreenToWorldPoint(Input.mousePosition).x, gManager.mainCam.ScreenToWorldPoint(Input.mousePosition).y, 0);
     }
 
     public  void RestartLevel()

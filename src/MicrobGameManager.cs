@@ -70,7 +70,7 @@ public class MicrobGameManager : MonoBehaviour
                 }
             }
             // A germ can be tapped only while it is within 1.5 units of the lens.
-            AllMicrob[i].GetComponent<Image>().raycastTarget = Vector2.Distance(AllMicrob[i].transform.position, LinsTransform.position) < 1.5f ? true : false;
+            AllMicrob[i].GetComponent<Image>().raycastTarget = Vector2.Distance(AllMicrob[i].transform.position, LinsTransform.position) < 1.5f;
         }
     }
     public void DragLinsDown()
